@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class NextSceneMain : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Input.GetMouseButtonDown (0)) {
+			Application.LoadLevel("CutScene");
+		}
+	}
+}

@@ -9,9 +9,13 @@ using Xunit;
 public class GameTests {
 	string _loaded;
 
+	// screenshots go to a temporary folder
+	static GameTests () {
+		Directory.SetCurrentDirectory (Directory.CreateTempSubdirectory ().FullName);
+	}
+
 	public GameTests () {
 		Player.buildScene = name => Game.Build (_loaded = name);
-		Directory.SetCurrentDirectory (Directory.CreateTempSubdirectory ().FullName);
 	}
 
 	static T Find<T> () where T : Component {
@@ -35,6 +39,13 @@ public class GameTests {
 		return seconds;
 	}
 
+	static void PlayCutScene (int cutScene, int phraseNum) {
+		PlaceCutScene.cutScene = cutScene;
+		PlaceCutScene.phraseNum = phraseNum;
+		Player.Load ("CutScene");
+		Game.Run ("up");
+	}
+
 	static GameObject FirstClipping () {
 		Player.Load ("Main");
 		Until (() => Find<TextMovability> () != null);
@@ -54,10 +65,7 @@ public class GameTests {
 
 	[Fact]
 	public void CutSceneShowsOnePhraseAClickUntilTheGameCue () {
-		PlaceCutScene.cutScene = 0;
-		PlaceCutScene.phraseNum = 0;
-		Player.Load ("CutScene");
-		Game.Run ("up");
+		PlayCutScene (0, 0);
 		Assert.Equal ("After work, I think I might go to a show.", Find<Text> ().text);
 		Assert.Single (Sprites ("cutScene1"));
 		Click ();
@@ -71,16 +79,10 @@ public class GameTests {
 
 	[Fact]
 	public void StoryGoesOnAfterMainAndAtItsCues () {
-		PlaceCutScene.cutScene = 1;
-		PlaceCutScene.phraseNum = 6;
-		Player.Load ("CutScene");
-		Game.Run ("up");
+		PlayCutScene (1, 6);
 		Assert.Equal ("This town is an artistic paradise.", Find<Text> ().text);
 		Assert.Single (Sprites ("cutScene2"));
-		PlaceCutScene.cutScene = 4;
-		PlaceCutScene.phraseNum = 41;
-		Player.Load ("CutScene");
-		Game.Run ("up");
+		PlayCutScene (4, 41);
 		Assert.Equal ("- Yeah, That's Bianca.", Find<Text> ().text);
 		Click ();
 		Assert.Equal ("HERE IS MY ZINE!", Find<Text> ().text);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: its loop, run one frame at a time by the host, which builds the scenes
-// and holds the mouse; with the static helpers that src/Scripts call.
+// and holds the mouse; with the static classes and value types that src/Scripts call.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

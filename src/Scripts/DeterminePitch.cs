@@ -14,8 +14,7 @@ public class DeterminePitch : MonoBehaviour {
 	float note12 = 1.89843f;
 
 	public int GetPitch () {
-		int randPitch = Random.Range (0, 6);
-		return randPitch;
+		return Random.Range (0, 6);
 	}
 
 	public void PitchChange (int noteInt) {

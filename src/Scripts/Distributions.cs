@@ -9,8 +9,7 @@ public class Distributions : MonoBehaviour {
 			offset = Random.Range(-dev, dev);
 			line = Random.Range(-dev, dev);
 		}
-		float chooser = (average + offset);
-		return chooser;
+		return average + offset;
 	}
 
 	void Start () {

@@ -45,9 +45,9 @@ public class InstantiateSprite : MonoBehaviour {
 			Rigidbody r =  sprite.AddComponent ("Rigidbody") as Rigidbody;
 			r.constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
 
-			BoxCollider bColl = sprite.AddComponent ("BoxCollider") as BoxCollider;
+			sprite.AddComponent ("BoxCollider");
 
-			TextMovability m = sprite.AddComponent ("TextMovability") as TextMovability;
+			sprite.AddComponent ("TextMovability");
 
 			RandomHorizontal(sprite);
 		} else MakeSprite ();

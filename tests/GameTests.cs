@@ -216,7 +216,7 @@ public class GameTests {
 		DeterminePitch pitch = Find<DeterminePitch> ();
 		for (int i = 0; i < 100; i++) {
 			pitch.PitchChange (pitch.GetPitch ());
-			Assert.Contains (pitch.audio.pitch, notes);
+			Assert.Contains (pitch.GetComponent<AudioSource> ().pitch, notes);
 		}
 	}
 }

@@ -18,7 +18,7 @@ public class DeterminePitch : MonoBehaviour {
 	}
 
 	public void PitchChange (int noteInt) {
-		_audioSource.audio.pitch = pitches[noteInt];
+		_audioSource.pitch = pitches[noteInt];
 	}
 
 	void Start () {

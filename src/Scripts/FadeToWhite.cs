@@ -26,14 +26,14 @@ public class FadeToWhite : MonoBehaviour {
 
 	void Fade () {
 		if (moveToWhite) {
-			currentColor = camera.backgroundColor;
+			currentColor = _camera.backgroundColor;
 			if (currentColor == Color.white) {
 				moveToWhite = false;
 			}
 			_camera.backgroundColor = Color.Lerp (currentColor, Color.white, Time.deltaTime * speed);
 		}
 		if (!moveToWhite) {
-			currentColor = camera.backgroundColor;
+			currentColor = _camera.backgroundColor;
 			if (currentColor == Color.black) {
 				moveToWhite = false;
 			}

@@ -30,7 +30,7 @@ public class TextMovability : MonoBehaviour {
         held = true;
 		currentSpriteLevel -= 0.1f;
         rotationDirection *= -1;
-		noise_click.audio.Play ();
+		noise_click.Play ();
 		pitchChanger.PitchChange(myNoteInt);
 	}
 

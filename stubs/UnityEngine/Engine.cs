@@ -56,8 +56,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
-		public Camera camera { get { return GetComponent<Camera> (); } }
 
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
